@@ -31,7 +31,7 @@ namespace UnityEngine
             Input.keys = new KeyCode[0];
         }
 
-        //Runs one frame of the given length, with the keys pressed during it.
+        //Runs one frame of the given length. Its keys stay down for the physics messages sent until the next frame.
         public static void Frame(float seconds, params KeyCode[] keys)
         {
             if (quit)
