@@ -32,7 +32,7 @@ public class Doors : MonoBehaviour
         {
             if (whatObjectUnlocksMe != string.Empty)
             {
-                messBox.text = "You need to use a " + whatObjectUnlocksMe + " to unlock this door!!" + "\n" + messBox.text; ;
+                messBox.text = "You need to use a " + whatObjectUnlocksMe + " to unlock this door!!" + "\n" + messBox.text;
             }
             if (whatObjectUnlocksMe2 != string.Empty)
             {
