@@ -26,7 +26,7 @@ public class Explosion : MonoBehaviour
 			explosion.intensity = 100f;
 			explosion.range = 10f;
 			Rigidbody r = col.gameObject.GetComponent<Rigidbody>();
-			r.AddExplosionForce (50f, new Vector3 (l.transform.position.x, l.transform.position.y, l.transform.position.z), 10f, 0f, ForceMode.Impulse);
+			r.AddExplosionForce (50f, l.transform.position, 10f, 0f, ForceMode.Impulse);
 
 
             //This is basically the crossbeam falling. Before that, it was a ".SetActive(false)", which is deleting it without dramatic effect.

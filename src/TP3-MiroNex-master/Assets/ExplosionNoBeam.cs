@@ -28,7 +28,7 @@ public class ExplosionNoBeam : MonoBehaviour
 			explosion.range = 10f;
 
 			Rigidbody r = col.gameObject.GetComponent<Rigidbody>();
-			r.AddExplosionForce (50f, new Vector3 (l.transform.position.x, l.transform.position.y, l.transform.position.z), 10f, 0f, ForceMode.Impulse);
+			r.AddExplosionForce (50f, l.transform.position, 10f, 0f, ForceMode.Impulse);
 
 
 			Object.Destroy (l, 0.5f);
