@@ -25,7 +25,7 @@ public class FireSpread : MonoBehaviour
             time = timeInterval;
             trans = gameObject.GetComponent<Transform>();
             //spread out every timeInterval secs
-            GameObject fireInstance = Instantiate(fire, new Vector3(Random.Range(trans.position.x - spreadRadius, trans.position.x + spreadRadius), trans.position.y, Random.Range(trans.position.z - spreadRadius, trans.position.z + spreadRadius)), trans.rotation);
+            Instantiate(fire, new Vector3(Random.Range(trans.position.x - spreadRadius, trans.position.x + spreadRadius), trans.position.y, Random.Range(trans.position.z - spreadRadius, trans.position.z + spreadRadius)), trans.rotation);
         }
     }
 }
