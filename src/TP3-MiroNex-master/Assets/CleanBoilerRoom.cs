@@ -19,7 +19,7 @@ public class CleanBoilerRoom : MonoBehaviour {
 
 			GameObject[] allMyFireClones = GameObject.FindGameObjectsWithTag("Fire");
 			foreach (GameObject fire in allMyFireClones)
-				if (fire.gameObject.transform.parent != null && fire.gameObject.transform.parent.tag == "BoilerRoom") //Only deletes ones that are in boiler room
+				if (fire.transform.parent != null && fire.transform.parent.tag == "BoilerRoom") //Only deletes ones that are in boiler room
 					Destroy(fire);
 
 			Destroy (this.gameObject);

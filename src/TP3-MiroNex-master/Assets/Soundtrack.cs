@@ -80,7 +80,7 @@ public class Soundtrack : MonoBehaviour
         Text messBox = null;
         if (msg != null)
         {
-            messBox = msg.gameObject.GetComponent<Text>();
+            messBox = msg.GetComponent<Text>();
         }
         
         if (messBox != null)
