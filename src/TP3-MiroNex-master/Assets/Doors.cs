@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 //This is for the doors
 //Functionality is as follows:
-// - nullify keyCarried
+// - nullify carriedObject
 // - Unlock doors with key if player picks up the right key*
 // - Display messages when opening doors close to or opening the door
 public class Doors : MonoBehaviour
