@@ -48,9 +48,9 @@ public class GameTests
         end.nextScene = "Lobby";
         Host.Frame(0.1f);
         end.gameObject.SendMessage("OnCollisionEnter", new Collision(Make("Crate")));
-        Assert.Equal("", SceneManager.GetActiveScene().name);
+        Assert.Equal("", Active());
         end.gameObject.SendMessage("OnCollisionEnter", new Collision(Make("Player", "Player")));
-        Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+        Assert.Equal("Lobby", Active());
     }
 
     [Fact]
